@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace ModulPlus
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // Both calls must come before the first window is created. Otherwise
+            // SetCompatibleTextRenderingDefault throws.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MainForm());
+        }
+    }
+}
