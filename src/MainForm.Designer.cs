@@ -59,6 +59,7 @@ namespace ModulPlus
             this.DataGridView.TabIndex = 12;
             this.toolTip1.SetToolTip(this.DataGridView, "Select row to highlight\r\nobjecs in model view.");
             this.DataGridView.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.DataGridView_CellMouseDown);
+            this.DataGridView.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.DataGridView_ColumnHeaderMouseClick);
             // 
             // BtnGetAll
             // 

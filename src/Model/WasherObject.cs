@@ -8,7 +8,7 @@ namespace ModulPlus.Model
     /// </summary>
     internal class WasherObject : DisplayObjectBase
     {
-        public WasherObject(InternalType internalType, BoltGroup bg, double size, string type, string standard, string finish, string grade, string description) : base(internalType, bg, "M" + size, type, standard, finish, grade, description)
+        public WasherObject(InternalType internalType, BoltGroup bg, double dim, string type, string standard, string finish, string grade, string description) : base(internalType, bg, "M" + dim, type, standard, finish, grade, description)
         {
         }
     }

@@ -48,5 +48,14 @@ namespace ModulPlus.Properties {
                 this["Topmost"] = value;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://catalogue.example/data/modulplus.csv")]
+        public string CatalogueUrl {
+            get {
+                return ((string)(this["CatalogueUrl"]));
+            }
+        }
     }
 }

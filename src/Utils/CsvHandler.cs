@@ -15,7 +15,7 @@ namespace ModulPlus.Utils
     {
         private static readonly string localDir = Path.Combine(Application.StartupPath, "Resources");
         private static readonly string fileName = "modulplus.csv";
-        private static readonly string url = @"https://catalogue.example/data/modulplus.csv";
+        private static string url => Properties.Settings.Default.CatalogueUrl;
 
         public static async Task<bool> NeedsUpdating(string dir = null)
         {
