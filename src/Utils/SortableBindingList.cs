@@ -11,7 +11,6 @@ namespace ModulPlus.Utils
     /// </summary>
     internal class SortableBindingList<T> : BindingList<T>, ITypedList
     {
-        private bool isSorted;
         private PropertyDescriptor sortProperty;
         private ListSortDirection sortDirection;
 
@@ -25,7 +24,7 @@ namespace ModulPlus.Utils
 
         protected override bool SupportsSortingCore => true;
 
-        protected override bool IsSortedCore => isSorted;
+        protected override bool IsSortedCore => sortProperty != null;
 
         protected override PropertyDescriptor SortPropertyCore => sortProperty;
 
@@ -44,7 +43,6 @@ namespace ModulPlus.Utils
                 Items.Add(item);
             }
 
-            isSorted = true;
             sortProperty = prop;
             sortDirection = direction;
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
@@ -52,7 +50,6 @@ namespace ModulPlus.Utils
 
         protected override void RemoveSortCore()
         {
-            isSorted = false;
             sortProperty = null;
         }
 
