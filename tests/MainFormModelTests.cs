@@ -13,14 +13,16 @@ namespace ModulPlus.Tests
     public class MainFormModelTests
     {
         /// <summary>
-        /// Two equal M20 groups, an M16 group whose values come from UDAs, a group with Bolt
-        /// false and an M24 group that no catalogue row matches.
+        /// Two equal M20 groups whose nut and washer grades stand only in report properties, an
+        /// M16 group whose values come from UDAs, a group with Bolt false and an M24 group that no
+        /// catalogue row matches.
         /// </summary>
         internal static string OpenHall()
         {
+            const string reportGrades = "report NUT.GRADE=8\nreport WASHER.GRADE=HV200";
             return TestModel.Open(
-                TestModel.Group(20, 60, 4, extra: "Selected=True"),
-                TestModel.Group(20, 60, 6),
+                TestModel.Group(20, 60, 4, extra: reportGrades + "\nSelected=True"),
+                TestModel.Group(20, 60, 6, extra: reportGrades),
                 TestModel.Group(16, 50, 3, finish: "HDG", extra:
                     "Nut2=True\nreport NUT.TYPE2=ISO4032\nreport NUT.INNER_DIAMETER2=16\n" +
                     "string BOLT_UDA_GRADE=10.9\nstring BOLT_UDA_FINISH=VF\nstring BOLT_UDA_STD=ISO4017\nstring NUT_UDA_STD1=ISO4032\n" +
@@ -53,7 +55,9 @@ namespace ModulPlus.Tests
         public void GetAllListsMergedAndMatchedRows()
         {
             OpenHall();
-            var model = GetAll();
+            var model = new MainFormModel(null);
+            var bolts = model.GetBoltGroupsFromTekla(false);
+            model.MatchObjects(bolts);
             var rows = model.DisplayObjects;
 
             Assert.Equal(7, rows.Count);
@@ -69,6 +73,11 @@ namespace ModulPlus.Tests
             Assert.EndsWith("/ISO4014.pdf", bolt.PDF_Product);
             Assert.EndsWith("/EPD_bolts.pdf", bolt.PDF_EPD);
 
+            // Without grade UDAs the nut and washer take the report's NUT.GRADE and WASHER.GRADE.
+            Assert.Equal(("8", "2020000"), (bolts[0].Nuts[0].Grade, bolts[0].Nuts[0].ArtNo));
+            var washer = Row(model, InternalType.Washer1, "M20");
+            Assert.Equal(("HV200", "3020000"), (washer.Grade, washer.ArtNo));
+
             // UDAs win over the report's grade, finish and standard.
             var udaBolt = Row(model, InternalType.Bolt, "M16");
             Assert.Equal(("10.9", "VF", "ISO4017/ISO4032", "1016050"), (udaBolt.Grade, udaBolt.Finish, udaBolt.Standard, udaBolt.ArtNo));
@@ -76,7 +85,7 @@ namespace ModulPlus.Tests
             Assert.Equal("2016005", Row(model, InternalType.Nut2, "M16").ArtNo);
 
             var noMatch = rows.Where(r => r.ArtNo.StartsWith("NO_MATCH")).ToList();
-            Assert.Equal(new[] { "M20", "M24", "M24" }, noMatch.Select(r => r.Dimension).OrderBy(d => d));
+            Assert.Equal(new[] { "M24", "M24" }, noMatch.Select(r => r.Dimension).OrderBy(d => d));
             Assert.Equal(noMatch.Count, noMatch.Select(r => r.ArtNo).Distinct().Count());
             Assert.All(noMatch, r => Assert.Null(r.Weight));
         }
@@ -148,7 +157,7 @@ namespace ModulPlus.Tests
                 Assert.Contains("string P_BOLT_ART_NO=1020060", group);
                 Assert.Contains("double P_BOLT_WEIGHT_KG=0.236", group);
                 Assert.Contains("double P_BOLT_GWP=0.52", group);
-                Assert.DoesNotContain("P_WASHER1", group);
+                Assert.Contains("string P_WASHER1_ART_NO=3020000", group);
             }
             Assert.Contains("string P_NUT2_ART_NO=2016005", groups[2]);
             Assert.Contains("string P_WASHER1_ART_NO=3016000", groups[2]);

@@ -62,13 +62,13 @@ namespace ModulPlus.Tests
                 Find<CheckBox>(form, "CbxNut").Checked = true;
                 Find<CheckBox>(form, "CbxWasher").Checked = true;
                 Find<CheckBox>(form, "CbxNoMatch").Checked = true;
-                Assert.Equal(3, grid.Rows.Count);
+                Assert.Equal(2, grid.Rows.Count);
                 Assert.All(Rows(grid), r => Assert.StartsWith("NO_MATCH", r.ArtNo));
                 Assert.Equal($"Object count: {Rows(grid).Sum(r => r.Count)}", Find<Label>(form, "LblCount").Text);
 
                 Find<CheckBox>(form, "CbxMatch").Checked = true;
                 Assert.False(Find<CheckBox>(form, "CbxNoMatch").Checked);
-                Assert.Equal(4, grid.Rows.Count);
+                Assert.Equal(5, grid.Rows.Count);
                 Assert.All(Rows(grid), r => Assert.DoesNotContain("NO_MATCH", r.ArtNo));
                 Assert.Equal($"Object count: {Rows(grid).Sum(r => r.Count)}", Find<Label>(form, "LblCount").Text);
             }

@@ -20,6 +20,7 @@ namespace ModulPlus.Utils
             "GRADE", "FINISH", "BOLT_TYPE", "NAME_SHORT", "TYPE1", "WASHER.NAME1",
             "WASHER.NAME2", "WASHER.NAME3", "WASHER.TYPE1", "WASHER.TYPE2", "WASHER.TYPE3",
             "WASHER.FINISH", "NUT.NAME1", "NUT.NAME2", "NUT.TYPE1", "NUT.TYPE2", "NUT.FINISH",
+            "NUT.GRADE", "WASHER.GRADE",
         };
 
         private static readonly ArrayList doubleNames = new ArrayList
