@@ -76,7 +76,11 @@ namespace ModulPlus
 
         public void DisplayDialog(string text, string caption)
         {
-            MessageBox.Show(new Form { TopMost = true }, text, caption);
+            // The TopMost owner is disposed after the box closes, so its window handle is released.
+            using (var owner = new Form { TopMost = true })
+            {
+                MessageBox.Show(owner, text, caption);
+            }
         }
 
         private void InitDataGridView()

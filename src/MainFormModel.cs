@@ -201,6 +201,8 @@ namespace ModulPlus
                         userProperties.DNames, userProperties.DValues, userProperties.INames, userProperties.IValues);
                 }
             }
+            // As in ClearAllUdas, changes are committed once, after every group has been written.
+            teklaModel.CommitChanges();
         }
 
         public void ClearAllUdas(object filteredData)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -123,6 +124,22 @@ namespace ModulPlus.Tests
             Assert.Equal(("1020060", 0.52, 0.236, "Skrue M20x60", "Yes"), (bolt.ArtNo, bolt.GWP, bolt.Weight, bolt.ArtikkelNavn, bolt.Tested));
             Assert.Equal("https://supplier.example/wp-content/uploads/2016/04/ISO4014.pdf", bolt.PDF_Product);
             Assert.Equal("https://supplier.example/wp-content/uploads/2024/12/EPD_bolts.pdf", bolt.PDF_EPD);
+
+            // The catalogue's "." decimals read the same under a decimal comma; an empty length
+            // matches no bolt.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
+            try
+            {
+                Assert.False(NewBolt(60).AddDataIfMatch(new CsvRow(Bolt.Replace(";60;", ";;").Split(';'))));
+                var halfBolt = NewBolt(62.5);
+                Assert.True(halfBolt.AddDataIfMatch(new CsvRow(Bolt.Replace(";60;", ";62.5;").Split(';'))));
+                Assert.Equal((0.52, 0.236), (halfBolt.GWP, halfBolt.Weight));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -88,6 +88,12 @@ namespace ModulPlus.Tests
             Assert.Equal(new[] { "M24", "M24" }, noMatch.Select(r => r.Dimension).OrderBy(d => d));
             Assert.Equal(noMatch.Count, noMatch.Select(r => r.ArtNo).Distinct().Count());
             Assert.All(noMatch, r => Assert.Null(r.Weight));
+
+            // Washers that differ only in grade stay apart, so each keeps its own article.
+            TestModel.Open(TestModel.Group(20, 60, 4, extra: "report WASHER.GRADE=HV200"), TestModel.Group(20, 60, 6, extra: "report WASHER.GRADE=HV300"));
+            var washers = GetAll().DisplayObjects.Where(r => r.InternalType == InternalType.Washer1).OrderBy(r => r.Grade).ToList();
+            Assert.Equal(new[] { ("HV200", 4), ("HV300", 6) }, washers.Select(w => (w.Grade, w.Count)));
+            Assert.Equal("3020000", washers[0].ArtNo);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Globalization;
 using Tekla.Structures.Model;
 using ModulPlus.Utils;
 
@@ -101,10 +102,10 @@ namespace ModulPlus.Model
             if (row.Matches(this))
             {
                 ArtNo = row.ArtNo;
-                // double.Parse uses the current culture and throws on empty or malformed catalogue
-                // text.
-                GWP = double.Parse(row.GWP);
-                Weight = double.Parse(row.Weight);
+                // The catalogue writes "." as the decimal mark whatever the culture. double.Parse
+                // throws on empty or malformed catalogue text.
+                GWP = double.Parse(row.GWP, CultureInfo.InvariantCulture);
+                Weight = double.Parse(row.Weight, CultureInfo.InvariantCulture);
                 PDF_Product = GetSubPathByType() + row.PDF_Product;
                 PDF_EPD = "https://supplier.example/wp-content/uploads/2024/12/" + row.PDF_EPD;
                 Tested = row.Tested;
@@ -129,24 +130,24 @@ namespace ModulPlus.Model
 
             if(other is BoltObject bolt)
             {
-                // Bolts compare grade, finish and length too; nuts and washers compare only type,
-                // dimension and standard.
+                // Bolts compare length too; nuts and washers compare type, dimension, standard,
+                // grade and finish.
                 return Type == bolt.Type && Dimension == bolt.Dimension && Length == bolt.Length && Standard == bolt.Standard && Grade == bolt.Grade && Finish == bolt.Finish;
 
             }
             else if(other is NutObject nut)
             {
-                return Type == nut.Type && Dimension == nut.Dimension && Standard == nut.Standard;
+                return Type == nut.Type && Dimension == nut.Dimension && Standard == nut.Standard && Grade == nut.Grade && Finish == nut.Finish;
             }
 
             var washer = other as WasherObject;
-            return Type == washer.Type && Dimension == washer.Dimension && Standard == washer.Standard;
+            return Type == washer.Type && Dimension == washer.Dimension && Standard == washer.Standard && Grade == washer.Grade && Finish == washer.Finish;
         }
 
         public override int GetHashCode()
         {
             // Standard is left out of the hash; equal objects still produce equal hashes because
-            // every field compared in Equals other than Standard is hashed.
+            // every hashed field is compared in Equals.
             return (Type, Dimension, Length, Grade, Finish).GetHashCode();
         }
 

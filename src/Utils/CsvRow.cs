@@ -1,5 +1,6 @@
 using ModulPlus.Model;
 using System;
+using System.Globalization;
 
 namespace ModulPlus.Utils
 {
@@ -38,8 +39,8 @@ namespace ModulPlus.Utils
         public string ArtikkelNavn { get => Fields.Length > 12 ? Fields[12] : ""; }
 
         /// <summary>
-        /// All fields are compared as exact, case-sensitive strings. Only bolts also compare
-        /// length; nuts and washers ignore it.
+        /// All fields but length are compared as exact, case-sensitive strings. Only bolts also
+        /// compare length, read with "." as the decimal mark; an empty length matches no bolt.
         /// </summary>
         public bool Matches(DisplayObjectBase obj)
         {
@@ -47,7 +48,7 @@ namespace ModulPlus.Utils
             {
                 return Type == obj.Type
                        && Dimension == obj.Dimension
-                       && double.Parse(Length) == ((BoltObject)obj).Length
+                       && double.TryParse(Length, NumberStyles.Float, CultureInfo.InvariantCulture, out double length) && length == ((BoltObject)obj).Length
                        && Standard == obj.Standard
                        && Grade == obj.Grade
                        && Finish == obj.Finish;
