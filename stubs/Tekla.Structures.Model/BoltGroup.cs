@@ -1,5 +1,5 @@
 // Stand-in for the Tekla Structures Open API: the model's objects, read from the stand-in's model
-// file (see ModelFile.cs). A change to a group's UDAs is saved to the file at once.
+// file (see ModelFile.cs). A change to a group's UDAs is saved to the file when it is committed.
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,8 +9,6 @@ namespace Tekla.Structures.Model
 {
     public abstract class ModelObject
     {
-        internal ModelFile Model { get; set; }
-
         /// <summary>
         /// The object's attributes by name, as the model file writes them.
         /// </summary>
@@ -106,7 +104,6 @@ namespace Tekla.Structures.Model
             {
                 Set(intNames[i], intValues[i], intValues[i] == int.MinValue);
             }
-            Model.Save();
             return true;
         }
 

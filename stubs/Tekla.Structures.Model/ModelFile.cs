@@ -13,7 +13,8 @@
 //   report TYPE1=ISO4014         a report property, typed by the list it is asked in
 //   string BOLT_UDA_GRADE=10.9   a UDA: string, double or int, then its name and value
 //
-// Numbers are written with '.' as the decimal mark. Every change is saved to the file at once.
+// Numbers are written with '.' as the decimal mark. A selection is saved to the file at once, UDA
+// changes when Model.CommitChanges is called.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -72,7 +73,7 @@ namespace Tekla.Structures.Model
                 }
                 if (line == "[BoltGroup]")
                 {
-                    group = new BoltGroup { Model = model };
+                    group = new BoltGroup();
                     model.Objects.Add(group);
                     continue;
                 }
