@@ -53,39 +53,39 @@ namespace ModulPlus.Utils
             this.obj = obj;
 
             // Any InternalType not handled below falls back to the bolt property names.
-            var nutArt = "P_BOLT_ART_NO";
-            var nutWeight = "P_BOLT_WEIGHT_KG";
-            var nutGWP = "P_BOLT_GWP";
+            var artNoName = "P_BOLT_ART_NO";
+            var weightName = "P_BOLT_WEIGHT_KG";
+            var gwpName = "P_BOLT_GWP";
 
             if (obj.InternalType == InternalType.Nut1)
             {
-                nutArt = "P_NUT1_ART_NO";
-                nutWeight = "P_NUT1_WEIGHT_KG";
-                nutGWP = "P_NUT1_GWP";
+                artNoName = "P_NUT1_ART_NO";
+                weightName = "P_NUT1_WEIGHT_KG";
+                gwpName = "P_NUT1_GWP";
             }
             else if (obj.InternalType == InternalType.Nut2)
             {
-                nutArt = "P_NUT2_ART_NO";
-                nutWeight = "P_NUT2_WEIGHT_KG";
-                nutGWP = "P_NUT2_GWP";
+                artNoName = "P_NUT2_ART_NO";
+                weightName = "P_NUT2_WEIGHT_KG";
+                gwpName = "P_NUT2_GWP";
             }
             else if (obj.InternalType == InternalType.Washer1)
             {
-                nutArt = "P_WASHER1_ART_NO";
-                nutWeight = "P_WASHER1_WEIGHT_KG";
-                nutGWP = "P_WASHER1_GWP";
+                artNoName = "P_WASHER1_ART_NO";
+                weightName = "P_WASHER1_WEIGHT_KG";
+                gwpName = "P_WASHER1_GWP";
             }
             else if (obj.InternalType == InternalType.Washer2)
             {
-                nutArt = "P_WASHER2_ART_NO";
-                nutWeight = "P_WASHER2_WEIGHT_KG";
-                nutGWP = "P_WASHER2_GWP";
+                artNoName = "P_WASHER2_ART_NO";
+                weightName = "P_WASHER2_WEIGHT_KG";
+                gwpName = "P_WASHER2_GWP";
             }
             else if (obj.InternalType == InternalType.Washer3)
             {
-                nutArt = "P_WASHER3_ART_NO";
-                nutWeight = "P_WASHER3_WEIGHT_KG";
-                nutGWP = "P_WASHER3_GWP";
+                artNoName = "P_WASHER3_ART_NO";
+                weightName = "P_WASHER3_WEIGHT_KG";
+                gwpName = "P_WASHER3_GWP";
             }
 
             // A "NO_MATCH<n>" placeholder becomes a single space, which IsNullOrWhiteSpace
@@ -93,22 +93,20 @@ namespace ModulPlus.Utils
             var artNo = obj.ArtNo.StartsWith("NO_MATCH") ? " " : obj.ArtNo;
             if (!string.IsNullOrWhiteSpace(artNo))
             {
-                sNames.Add(nutArt);
+                sNames.Add(artNoName);
                 sValues.Add(artNo);
             }
             // Weight and GWP are set together only on a catalogue match, so an unmatched object
             // adds nothing to the double lists.
             if(obj.Weight != null)
             {
-                var nuthw = (double)obj.Weight;
-                dNames.Add(nutWeight);
-                dValues.Add(nuthw);
+                dNames.Add(weightName);
+                dValues.Add((double)obj.Weight);
             }
             if (obj.GWP != null)
             {
-                var nutgwp = (double)obj.GWP;
-                dNames.Add(nutGWP);
-                dValues.Add(nutgwp);
+                dNames.Add(gwpName);
+                dValues.Add((double)obj.GWP);
             }
         }
         /// <summary>
