@@ -29,7 +29,7 @@ namespace ModulPlus.Utils
 
             var template = AppDomain.CurrentDomain.BaseDirectory + @"\Resources\Excelmal.xlsx";
             // The name holds only the date, so a second export the same day overwrites the first.
-            var myNewPath = savePath + @"\BoltListe_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xlsx";
+            var reportPath = savePath + @"\BoltListe_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xlsx";
 
             if(!File.Exists(template))
             {
@@ -41,16 +41,16 @@ namespace ModulPlus.Utils
 
 
             Excel.Application excelApp = new Excel.Application();
-            Excel.Workbook previousReports = null;
+            Excel.Workbook workbook = null;
             Excel.Worksheet ws = null;
             Excel.Worksheet ws2 = null;
             Excel.Worksheet ws3 = null;
             try
             {
-                previousReports = excelApp.Workbooks.Open(template);
-                ws = previousReports.Sheets[1];
-                ws2 = previousReports.Sheets[2];
-                ws3 = previousReports.Sheets[3];
+                workbook = excelApp.Workbooks.Open(template);
+                ws = workbook.Sheets[1];
+                ws2 = workbook.Sheets[2];
+                ws3 = workbook.Sheets[3];
 
                 // Data starts on row 2 of sheets 2 and 3, under the template's header row.
                 var rowOffset = 1;
@@ -75,11 +75,11 @@ namespace ModulPlus.Utils
 
                 // The old file is deleted first; if it is open in Excel the delete throws, which
                 // the catch reports as an open-file message.
-                if (File.Exists(myNewPath))
+                if (File.Exists(reportPath))
                 {
-                    File.Delete(myNewPath);
+                    File.Delete(reportPath);
                 }
-                previousReports.SaveAs(myNewPath, XlFileFormat.xlOpenXMLWorkbook, Type.Missing, Type.Missing, Type.Missing, Type.Missing, XlSaveAsAccessMode.xlNoChange);
+                workbook.SaveAs(reportPath, XlFileFormat.xlOpenXMLWorkbook, Type.Missing, Type.Missing, Type.Missing, Type.Missing, XlSaveAsAccessMode.xlNoChange);
             }
             catch (Exception)
             {
@@ -101,10 +101,10 @@ namespace ModulPlus.Utils
                 {
                     Marshal.ReleaseComObject(ws3);
                 }
-                if (previousReports != null)
+                if (workbook != null)
                 {
-                    previousReports.Close(false, Type.Missing, Type.Missing);
-                    Marshal.ReleaseComObject(previousReports);
+                    workbook.Close(false, Type.Missing, Type.Missing);
+                    Marshal.ReleaseComObject(workbook);
                 }
                 if (excelApp != null)
                 {
@@ -119,7 +119,7 @@ namespace ModulPlus.Utils
             
             // UseShellExecute opens the saved workbook with the program associated with .xlsx
             // files.
-            ProcessStartInfo psi = new ProcessStartInfo(myNewPath);
+            ProcessStartInfo psi = new ProcessStartInfo(reportPath);
             psi.UseShellExecute = true;
             Process.Start(psi);
 
