@@ -196,7 +196,7 @@ namespace ModulPlus
             {
                 // The grid's current DataSource is passed, so only the rows that pass the active
                 // filters are written.
-                model.SetPropertiesInTekla((DataGridView.DataSource));
+                model.SetPropertiesInTekla(DataGridView.DataSource);
                 DisplayDialog("Bolt custom UDAs successfully set.", "UDAs set");
             }
             catch (ArgumentException et)

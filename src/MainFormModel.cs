@@ -1,7 +1,6 @@
 using ModulPlus.Model;
 using ModulPlus.Utils;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -49,9 +48,7 @@ namespace ModulPlus
         {
             // BoltGroups holds every model group merged into this grid row, so all of them get
             // selected.
-            ArrayList arrayList = ((DisplayObjectBase)obj).BoltGroups;
-            var teklaModelObjectSelector = new Tekla.Structures.Model.UI.ModelObjectSelector();
-            teklaModelObjectSelector.Select(arrayList);
+            new Tekla.Structures.Model.UI.ModelObjectSelector().Select(((DisplayObjectBase)obj).BoltGroups);
         }
 
         public void OpenURL(string url)
@@ -91,7 +88,7 @@ namespace ModulPlus
             List<BoltObject> boltGroups = new List<BoltObject>();
             while (objects.MoveNext())
             {
-                BoltGroup bolt = (objects.Current as BoltGroup);
+                BoltGroup bolt = objects.Current as BoltGroup;
                 // Groups with Bolt set to false are skipped.
                 if (bolt != null && bolt.Bolt)
                 {
@@ -190,12 +187,12 @@ namespace ModulPlus
                 throw new ArgumentException("Data grid is empty. No UDAs were set.");
             }
 
-            foreach (var ro in boltData)
+            foreach (var row in boltData)
             {
                 // One set of values per row is written to every group merged into it.
-                var userProperties = new UserProperties(ro);
+                var userProperties = new UserProperties(row);
 
-                foreach (BoltGroup bolt in ro.BoltGroups)
+                foreach (BoltGroup bolt in row.BoltGroups)
                 {
                     bolt.SetUserProperties(userProperties.SNames, userProperties.SValues,
                         userProperties.DNames, userProperties.DValues, userProperties.INames, userProperties.IValues);
@@ -212,11 +209,11 @@ namespace ModulPlus
                 throw new ArgumentException("Data grid is empty. No UDAs were cleared.");
             }
 
-            foreach (var ro in boltData)
+            foreach (var row in boltData)
             {
-                var userProperties = new UserProperties(ro);
+                var userProperties = new UserProperties(row);
 
-                foreach (BoltGroup bolt in ro.BoltGroups)
+                foreach (BoltGroup bolt in row.BoltGroups)
                 {
                     // One blank per name keeps the value lists index-aligned with their name
                     // lists.
